@@ -1,0 +1,21 @@
+// Stand-in for Unity's Camera: main is the scene's first camera.
+namespace UnityEngine
+{
+    public class Camera : Component
+    {
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject gameObject in Player.objects)
+                {
+                    if (gameObject.GetComponent<Camera>() != null)
+                    {
+                        return gameObject.GetComponent<Camera>();
+                    }
+                }
+                return null;
+            }
+        }
+    }
+}

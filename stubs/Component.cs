@@ -1,0 +1,24 @@
+// Stand-in for Unity's Component: a part of a GameObject.
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        public GameObject gameObject;
+        public bool started;
+
+        public Transform transform
+        {
+            get { return gameObject.transform; }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
+        public T GetComponent<T>() where T : Component
+        {
+            return gameObject.GetComponent<T>();
+        }
+    }
+}
