@@ -64,7 +64,7 @@ namespace UnityEngine
                 Send(component, "OnGUI");
             }
             clicked = false;
-            Time.time += frameTime;
+            Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += frameTime;
         }
 
