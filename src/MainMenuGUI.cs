@@ -510,8 +510,9 @@ public class MainMenuGUI : MonoBehaviour
         else if (currentMenu == "playnow")
         {
             SGUI.Label(new Rect(50, 270, 410, 40), Language.Get("MAINMENU_LOADING_STARTINGGAME"), skin.label);
-            // OnGUI runs several times per frame; this flag ensures LoadLevel is called only once.
-            if (!isLoadingLevel)
+            // OnGUI runs several times per frame; this flag ensures LoadLevel is called only once,
+            // and only when cars are loaded, the level's stream is ready and the game is online.
+            if (!isLoadingLevel && CanLoadLevel(levelToLoad))
             {
                 // Records the real time when loading started, so elapsed load time can be measured
                 // later.
@@ -835,12 +836,13 @@ public class MainMenuGUI : MonoBehaviour
     void StartChallenge(int nr, int par)
     {
         string targetChallenge = "StartGame_Coins";
-        // Numbers 1 to 6 are logged as checkpoint starts and 7 to 9 as score starts.
-        if (nr <= 6)
+        // Numbers 1 to 3 are logged as coin starts, 4 to 6 as checkpoint starts and 7 to 9 as
+        // score starts.
+        if (nr > 3 && nr <= 6)
         {
             targetChallenge = "StartGame_Checkpoints";
         }
-        else
+        else if (nr > 6)
         {
             targetChallenge = "StartGame_Score";
         }

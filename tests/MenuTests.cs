@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -58,7 +60,7 @@ public class MenuTests
         Assert.Equal(15, Menu.Pref("challengeParameter"));
         Assert.Equal(1, Menu.Pref("currentChallenge"));
         Assert.True(GameSetup.RUNEVENTS);
-        Assert.Contains("Flurry logEvent StartGame_StartGame_Checkpoints", menu.output.ToString());
+        Assert.Contains("Flurry logEvent StartGame_StartGame_Coins", menu.output.ToString());
         Assert.Contains("LoadLevel 2", menu.output.ToString());
     }
 
@@ -152,7 +154,12 @@ public class MenuTests
         host.Frames(1);
         Assert.Contains("UnloadUnusedAssets\nLoadLevel 2", host.output.ToString().Replace("\r", ""));
         Menu guest = new Menu();
+        List<JsonData> cars = new List<JsonData>(AssetBundleLoader.cars);
+        AssetBundleLoader.cars.Clear();
         MainMenuGUI.SP.JoinedGame();
+        guest.Frames(1);
+        Assert.DoesNotContain("LoadLevel", guest.output.ToString());
+        AssetBundleLoader.cars.AddRange(cars);
         guest.Frames(1);
         Assert.Contains("UnloadUnusedAssets\nLoadLevel 2", guest.output.ToString().Replace("\r", ""));
     }
