@@ -942,24 +942,24 @@ public class MainMenuGUI : MonoBehaviour
 
         SGUI.Label(new Rect(250, 50, 220, 30), Language.Get("MAINMENU_HIGHSCORE").Replace("${X}", completedChallenges + string.Empty).Replace("${Y}", totalChallenges + string.Empty), skin.label);
 
-        int xOffset = 75;
-        SGUI.Label(new Rect(15, xOffset + 10, 135, 30), Language.Get("MAINMENU_CHALLENGES_COINS"), skin.label);
-        ChallengeGUI(1, 15, 175, xOffset, " ");
-        ChallengeGUI(2, 25, 250, xOffset, " ");
-        ChallengeGUI(3, 35, 325, xOffset, " ");
+        int yOffset = 75;
+        SGUI.Label(new Rect(15, yOffset + 10, 135, 30), Language.Get("MAINMENU_CHALLENGES_COINS"), skin.label);
+        ChallengeGUI(1, 15, 175, yOffset, " ");
+        ChallengeGUI(2, 25, 250, yOffset, " ");
+        ChallengeGUI(3, 35, 325, yOffset, " ");
 
-        xOffset += 40;
-        SGUI.Label(new Rect(15, xOffset + 15, 135, 30), Language.Get("MAINMENU_CHALLENGES_CP"), skin.label);
-        SGUI.Label(new Rect(15, xOffset + 10 + 25, 125, 22), Language.Get("MAINMENU_MINUTES"), skin.label);
-        ChallengeGUI(4, 4, 175, xOffset + 5, " ");
-        ChallengeGUI(5, 3, 250, xOffset + 5, " ");
-        ChallengeGUI(6, 2, 325, xOffset + 5, " ");
+        yOffset += 40;
+        SGUI.Label(new Rect(15, yOffset + 15, 135, 30), Language.Get("MAINMENU_CHALLENGES_CP"), skin.label);
+        SGUI.Label(new Rect(15, yOffset + 10 + 25, 125, 22), Language.Get("MAINMENU_MINUTES"), skin.label);
+        ChallengeGUI(4, 4, 175, yOffset + 5, " ");
+        ChallengeGUI(5, 3, 250, yOffset + 5, " ");
+        ChallengeGUI(6, 2, 325, yOffset + 5, " ");
 
-        xOffset += 40;
-        SGUI.Label(new Rect(15, xOffset + 20, 135, 25), Language.Get("MAINMENU_CHALLENGES_SCORE"), skin.label);
-        ChallengeGUI(7, 1000, 175, xOffset + 10, string.Empty);
-        ChallengeGUI(8, 2000, 250, xOffset + 10, string.Empty);
-        ChallengeGUI(9, 3000, 325, xOffset + 10, string.Empty);
+        yOffset += 40;
+        SGUI.Label(new Rect(15, yOffset + 20, 135, 25), Language.Get("MAINMENU_CHALLENGES_SCORE"), skin.label);
+        ChallengeGUI(7, 1000, 175, yOffset + 10, string.Empty);
+        ChallengeGUI(8, 2000, 250, yOffset + 10, string.Empty);
+        ChallengeGUI(9, 3000, 325, yOffset + 10, string.Empty);
 
         // Free roam turns events off and Random Events turns them on; neither sets a challenge, so
         // currentChallenge keeps the 0 that Awake stored.
