@@ -12,11 +12,11 @@ public class SGUI
     private const string colourCode = @"\\c([0-9A-Fa-f]{8})";
 
     // Each text drawn, prepared once: its text without colour codes and its colour.
-    private static Dictionary<string, string[]> textures;
+    private static Dictionary<string, string[]> preparedTexts;
 
     public static void Init()
     {
-        textures = new Dictionary<string, string[]>();
+        preparedTexts = new Dictionary<string, string[]>();
     }
 
     /// <summary>
@@ -24,9 +24,9 @@ public class SGUI
     /// </summary>
     public static void InvalidateTextures()
     {
-        if (textures != null)
+        if (preparedTexts != null)
         {
-            textures.Clear();
+            preparedTexts.Clear();
         }
     }
 
@@ -60,11 +60,11 @@ public class SGUI
     static Color UseColour(ref string text)
     {
         string[] prepared;
-        if (!textures.TryGetValue(text, out prepared))
+        if (!preparedTexts.TryGetValue(text, out prepared))
         {
             Match code = Regex.Match(text, colourCode, RegexOptions.RightToLeft);
             prepared = new string[] { Regex.Replace(text, colourCode, string.Empty), code.Groups[1].Value };
-            textures[text] = prepared;
+            preparedTexts[text] = prepared;
         }
         text = prepared[0];
         Color previous = GUI.contentColor;
