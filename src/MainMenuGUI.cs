@@ -118,7 +118,7 @@ public class MainMenuGUI : MonoBehaviour
         }
         // A stored useSlide of 1, which is also the default, means slide steering; any other value
         // means tilt.
-        tiltInput = (PlayerPrefs.GetInt("useSlide", 1) == 1) ? false : true;
+        tiltInput = PlayerPrefs.GetInt("useSlide", 1) != 1;
 
         mainCamera = Camera.main;
         mainCameraTransform = mainCamera.transform;
@@ -395,16 +395,12 @@ public class MainMenuGUI : MonoBehaviour
     {
         Matrix4x4 tempMat = GUI.matrix;
 
-        float StartScreenWidth = scaleWidth;
-        float StartScreenHeight = scaleHeight;
-
         // The scale is taken from scaleWidth and scaleHeight as they are at the start of the call.
         // Menus that change them take effect from the next OnGUI call.
-        Matrix4x4 mat = Matrix4x4.TRS(
+        GUI.matrix = Matrix4x4.TRS(
                           Vector3.zero, Quaternion.identity,
-                          new Vector3(((1.0f * Screen.width) / StartScreenWidth), ((1.0f * Screen.height) / StartScreenHeight), 1.0f)
+                          new Vector3(Screen.width / scaleWidth, Screen.height / scaleHeight, 1.0f)
                       );
-        GUI.matrix = mat;
 
         if (!Language.isInitialized)
         {
@@ -762,7 +758,7 @@ public class MainMenuGUI : MonoBehaviour
         AudioListener.volume = GUI.Toggle(new Rect(130, 99, 100, 60), AudioListener.volume > 0, string.Empty) ? 1 : 0;
         SGUI.Label(new Rect(160, 94, 33, 60), "On", skin.label);
 
-        AudioListener.volume = GUI.Toggle(new Rect(250, 99, 100, 60), AudioListener.volume > 0 ? false : true, string.Empty) ? 0 : 1;
+        AudioListener.volume = GUI.Toggle(new Rect(250, 99, 100, 60), AudioListener.volume <= 0, string.Empty) ? 0 : 1;
         SGUI.Label(new Rect(275, 94, 45, 60), "Off", skin.label);
 
         // range 0-1 still
@@ -781,7 +777,7 @@ public class MainMenuGUI : MonoBehaviour
         SGUI.Label(new Rect(160, 165, 33, 60), "Tilt", skin.label);
 
         // Slide is drawn as the inverse of tilt; checking it clears tiltInput.
-        tiltInput = GUI.Toggle(new Rect(250, 170, 100, 60), !tiltInput, string.Empty) ? false : true;
+        tiltInput = !GUI.Toggle(new Rect(250, 170, 100, 60), !tiltInput, string.Empty);
         SGUI.Label(new Rect(275, 165, 45, 60), "Slide", skin.label);
         if (GUI.changed)
         {
