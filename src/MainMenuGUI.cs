@@ -265,8 +265,8 @@ public class MainMenuGUI : MonoBehaviour
 
     IEnumerator WaitForAds()
     {
-        bool cbadd = MINEVELChartboost.PollChartBoost(MINEVELChartboost.ChartBoostLocation.MainMenu);
-        if (!cbadd)
+        bool chartboostAdShown = MINEVELChartboost.PollChartBoost(MINEVELChartboost.ChartBoostLocation.MainMenu);
+        if (!chartboostAdShown)
         {
         }
         yield break;
